@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Drop_Stone_6_Cave_6 : MonoBehaviour {
+	
+	public float Start_Time;
+	public bool Check_Time = false;
+	// Use this for initialization
+	void Start () {
+		Start_Time = Time.time;
+	}	
+	
+	// Update is called once per frame
+	void Update () {
+		// Start runs only once per object, so reactivating this stone does not restart its
+		// 3-second timer.
+		if(Time.time - Start_Time > 3.0f) {
+			gameObject.active = false;
+		}	
+	}
+}
