@@ -176,8 +176,8 @@ public static class Rig
 
 	/// <summary>
 	/// The shared rig: camera, fade, save object, the hero named Character (Character script, tag
-	/// Player) at (-140,-15), arrows, the bag button with its box and five slots Game_Item_0..4 and
-	/// ten item materials. Scene scripts get these through <see cref="Scene{T}"/>.
+	/// Player) at (-140,-15), arrows, the bag button with its closed box and five slots Game_Item_0..4
+	/// at their homes, and ten item materials. Scene scripts get these through <see cref="Scene{T}"/>.
 	/// </summary>
 	public static Stage NewStage()
 	{
@@ -194,11 +194,13 @@ public static class Rig
 		s.Left_Arrow = Box("Left_Arrow", "Left_Arrow", -300, -200, -5, 40, 40);
 		s.Bag_Button = Box("Game_Bag_Button", "Game_Bag_Button", 300, 200, -5, 40, 40);
 		s.Bag_Box = Make("Bag_Box", 115, -45, -5);
+		float[] homeX = { 90, 115, 140, 90, 115 }, homeY = { -40, -25, -35, -70, -55 };
 		for (int i = 0; i < 5; i++)
 		{
-			s.Slots[i] = Box("Game_Item_" + i, "Game_Item_" + i, 0, 0, -6, 20, 20);
+			s.Slots[i] = Box("Game_Item_" + i, "Game_Item_" + i, homeX[i], homeY[i], -6, 20, 20);
 			s.Slots[i].transform.parent = s.Bag_Box.transform;
 		}
+		s.Bag_Box.SetActiveRecursively(false);
 		for (int i = 0; i < 10; i++) s.Item_Materials[i] = new Material("Item_Material_" + i);
 		return s;
 	}
