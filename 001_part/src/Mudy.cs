@@ -29,6 +29,7 @@ public class Mudy : MonoBehaviour {
 		}
 		else if(Missile_Fire && (Time.time - Missile_Time) > 1.0f) {
 			Missile_Fire = false;
+			Missile_Time = Time.time;
 			animation.Play("Mudy_Walk");
 		}
 	}
