@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -92,6 +93,13 @@ public class Cave3Tests
 		Cave_4_CameraRay c4 = null;
 		Engine.Levels["6_Cave_4"] = () => c4 = Cave4();
 		Rig.Tap(c.Bag_Button);
+		Assert.Contains(">6_Cave_3<", File.ReadAllText(Rig.SaveFile));
+		Drop(drop);
+		Engine.Run(0.5f);
+		drop.gameObject.SendMessage("Stone_InAcitve");
+		Assert.False(drop.Stone_Object.activeSelf);
+		Assert.True(drop.Drop_Stone_Object.activeSelf);
+		Assert.Equal(new Vector3(0, 100, 0), drop.Stone_Object.transform.position);
 
 		GameObject m = NextMissile();
 		float t1 = Time.time;
@@ -192,6 +200,7 @@ public class Cave3Tests
 		Rig.Tap(c.SoulGem_2);
 		Assert.True(Database.Collect_2);
 		Assert.False(c.SoulGem_2.activeSelf || Collection_Box.Initialize_Check);
+		Assert.Contains(">6_Cave_4<", File.ReadAllText(Rig.SaveFile));
 		Engine.SetPointer(Rig.ScreenOf(c.Right_Arrow.transform.position), true);
 		Rig.Frames(140);
 		Assert.Equal(new Vector3(0, -15, 0), hero.position);
@@ -248,6 +257,7 @@ public class Cave3Tests
 		GameObject[] slot;
 		Cave_5_CameraRay c = Cave5(out p, out slot);
 		Rig.Tap(c.Puzzle_Object);
+		Assert.Contains(">6_Cave_5<", File.ReadAllText(Rig.SaveFile));
 		Assert.True(c.Puzzle.activeSelf);
 		Assert.Equal(2, c.Right_Arrow.layer);
 		for (int i = 1; i <= 8; i++) Drag(p.Puzzle_Piece[i], slot[i]);
