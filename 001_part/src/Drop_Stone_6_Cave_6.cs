@@ -11,9 +11,13 @@ public class Drop_Stone_6_Cave_6 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Start runs only once per object, so reactivating this stone does not restart its
-		// 3-second timer.
-		if(Time.time - Start_Time > 3.0f) {
+		// Start runs only once per object, so the first Update after a reactivation restarts
+		// the 3-second timer.
+		if(Check_Time) {
+			Check_Time = false;
+			Start_Time = Time.time;
+		}else if(Time.time - Start_Time > 3.0f) {
+			Check_Time = true;
 			gameObject.active = false;
 		}	
 	}
