@@ -103,8 +103,8 @@ public class Main_CameraRay : MonoBehaviour
 			if(Physics.Raycast(ray, out hit_Info))
 			{
 				// Each open-button branch requires Active_Button_Check to be false and sets it
-				// true, so only one dialog or fade can start per visit until a No button clears
-				// it.
+				// true, so only one dialog or fade can start per visit until a No or close button
+				// clears it.
 				if(hit_Info.collider.tag == "Main_Play_Button" && Active_Button_Check == false)
                 {
 					audio.PlayOneShot(Button_On);		
@@ -148,6 +148,7 @@ public class Main_CameraRay : MonoBehaviour
                 else if (hit_Info.collider.tag == "Main_Help_Box_Close_Button" && Time.time - Input_Option_Time > 0.1f)
                 {
 					Collection_Box.Initialize_Check = false;
+					Active_Button_Check = false;
 
 					Input_Option_Time = Time.time;
 					audio.PlayOneShot(Button_Off);		
@@ -160,6 +161,7 @@ public class Main_CameraRay : MonoBehaviour
 					// Closing the options box is the point where the toggled sound and vibration
 					// settings are saved.
 					SaveLoad.SaveData();
+					Active_Button_Check = false;
                     Option_Box.animation.Play("Help_Box_InActive_Animation");
                 }
 				else if (hit_Info.collider.tag == "Main_Option_Vibration_Control" && Time.time - Input_Option_Time > 0.1f)
