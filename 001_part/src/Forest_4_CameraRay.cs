@@ -73,7 +73,7 @@ public class Forest_4_CameraRay : MonoBehaviour {
 			}
 			
 			if(!Database.Get_Item_Sword) {
-				Sword_Object.SetActiveRecursively(false);
+				Sword_Object.SetActiveRecursively(true);
 			}
 		}
 		else if(Database.Puzzle_Active_1) {
