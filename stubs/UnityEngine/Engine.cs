@@ -230,7 +230,7 @@ namespace UnityEngine
 		{
 			for (Type t = source.GetType(); t != typeof(Component) && t != typeof(Object) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(target, Remap(f.GetValue(source), map));
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) f.SetValue(target, Remap(f.GetValue(source), map));
 		}
 
 		static object Remap(object value, Dictionary<Object, Object> map)
