@@ -11,14 +11,8 @@ public class Cave1Tests
 
 	static void Items(params string[] names)
 	{
-		for (int i = 0; i < names.Length; i++)
-		{
-			typeof(Database).GetField("Inventory_Active_" + (i + 1)).SetValue(null, true);
-			typeof(Database).GetField("Inventory_Item_" + (i + 1)).SetValue(null, names[i]);
-		}
+		for (int i = 0; i < names.Length; i++) Rig.Carry(i + 1, names[i]);
 	}
-
-	static void Drop(GameObject from, GameObject to) { Rig.Press(from); Rig.DragTo(to); Rig.Release(); }
 
 	static void Until(Func<bool> done) { for (int i = 0; i < 900 && !done(); i++) Engine.Step(); }
 
@@ -186,7 +180,7 @@ public class Cave1Tests
 		Assert.True(c.Puzzle.activeSelf);
 		Assert.True(new[] { s.Hero, s.Right_Arrow, s.Left_Arrow, s.Bag_Button, c.Puzzle_Object, c.Door_Object }.All(g => g.layer == 2));
 
-		for (int i = 1; i <= 9; i++) Drop(piece[i], slot[i]);
+		for (int i = 1; i <= 9; i++) Rig.Drag(piece[i], slot[i]);
 		Assert.True(Database.Remove_Trap_Puzzle_2);
 		Assert.Same(piece[9].renderer.material, slot[9].renderer.material);
 		Assert.True(Rig.Played(s.Cam, "Camera_Vibration"));
@@ -217,20 +211,20 @@ public class Cave1Tests
 		Puzzle_Scripts p;
 		Cave_2_CameraRay c = Cave2(s, out p);
 		Rig.Tap(c.Puzzle_Object);
-		Drop(piece[1], slot[1]);
+		Rig.Drag(piece[1], slot[1]);
 		Assert.False(piece[1].activeSelf);
-		Drop(piece[2], slot[1]);
+		Rig.Drag(piece[2], slot[1]);
 		Assert.Equal(1, p.Original_Puzzle[1]);
 		Assert.True(piece[2].activeSelf);
 		Assert.Equal(new Vector2(50, -40), (Vector2)piece[2].transform.position);
 		Rig.Tap(slot[2]);
 		Assert.False(p.Drag_Piece);
 
-		Drop(slot[1], slot[2]);
+		Rig.Drag(slot[1], slot[2]);
 		Assert.Equal(new[] { 0, 0, 1 }, p.Original_Puzzle.Take(3));
 		Assert.Same(p.Original_Material, slot[1].renderer.material);
 		Assert.Same(piece[1].renderer.material, slot[2].renderer.material);
-		Drop(piece[3], Rig.Make("Nowhere", -300, 100));
+		Rig.Drag(piece[3], Rig.Make("Nowhere", -300, 100));
 		Assert.Equal(new Vector2(90, 0), (Vector2)piece[3].transform.position);
 
 		Rig.Tap(close);
@@ -248,7 +242,7 @@ public class Cave1Tests
 		Rig.Stage s = Rig.NewStage();
 		Cave_2_1_CameraRay c = Cave21(s, 0, 150);
 		Rig.Tap(s.Bag_Button);
-		Drop(s.Slots[0], c.Trap_Position);
+		Rig.Drag(s.Slots[0], c.Trap_Position);
 		Assert.True(Database.Used_Item_HuntTrap && c.Trap.activeSelf);
 		Assert.False(c.Trap_Position.activeSelf || Database.Inventory_Active_1);
 
@@ -261,7 +255,7 @@ public class Cave1Tests
 		Assert.False(c.Wolf.activeSelf || c.Trap.activeSelf);
 		Assert.True(c.Wolf_Die.activeSelf && Rig.Played(c.Wolf_Die, "Wolf_Death"));
 
-		Drop(s.Slots[1], c.Door_Object);
+		Rig.Drag(s.Slots[1], c.Door_Object);
 		Assert.True(Database.Used_Item_FirstKey);
 		Assert.False(Database.Inventory_Active_2);
 		Assert.Same(c.Door_Open, c.Door_Object.renderer.material);
@@ -320,7 +314,7 @@ public class Cave1Tests
 		Assert.Equal("Game_Item_Trap", Database.Inventory_Item_2);
 
 		Rig.Tap(s.Bag_Button);
-		Drop(s.Slots[0], c.Door_Object);
+		Rig.Drag(s.Slots[0], c.Door_Object);
 		Assert.False(Database.Used_Item_FirstKey);
 		Assert.True(Database.Inventory_Active_1 && Rig.Sounded(s.Cam, c.Missing_Sound));
 		Rig.Tap(c.Door_Object);

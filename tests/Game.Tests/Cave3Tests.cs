@@ -7,14 +7,6 @@ public class Cave3Tests
 {
 	static void Paid() { Database.Check_Purchase = true; Database.InActiveAD = true; }
 
-	static void Give(int n, string item)
-	{
-		typeof(Database).GetField("Inventory_Active_" + n).SetValue(null, true);
-		typeof(Database).GetField("Inventory_Item_" + n).SetValue(null, item);
-	}
-
-	static void Drag(GameObject from, GameObject to) { Rig.Press(from); Rig.DragTo(to); Rig.Release(); }
-
 	static void Drop(Drop_Stone d) { d.gameObject.SendMessage("Stone_Active"); d.gameObject.SendMessage("Stone_Velocity"); }
 
 	static GameObject NextMissile()
@@ -86,8 +78,8 @@ public class Cave3Tests
 	public void Cave3_sword_cuts_missiles_the_stone_kills_Mudy_and_the_second_key_opens_the_way_to_the_corridor()
 	{
 		Rig.NewGame();
-		Give(1, "Game_Item_Sword");
-		Give(2, "Game_Item_SecondKey");
+		Rig.Carry(1, "Game_Item_Sword");
+		Rig.Carry(2, "Game_Item_SecondKey");
 		Drop_Stone drop;
 		Cave_3_CameraRay c = Cave3(1250, 0, out drop);
 		Cave_4_CameraRay c4 = null;
@@ -121,7 +113,7 @@ public class Cave3Tests
 
 		m = NextMissile();
 		Assert.InRange(Time.time - t1, 5.9f, 6.2f);
-		Drag(c.Game_Item[0], m);
+		Rig.Drag(c.Game_Item[0], m);
 		Assert.False(m);
 
 		while (c.Mudy.transform.position.x > 40) Engine.Step();
@@ -132,7 +124,7 @@ public class Cave3Tests
 		Assert.False(c.Mudy.activeSelf || drop.Stone_Object.activeSelf);
 		Assert.True(c.Mudy_Die.activeSelf && c.Character_Object.activeSelf);
 
-		Drag(c.Game_Item[1], c.Door_Object);
+		Rig.Drag(c.Game_Item[1], c.Door_Object);
 		Assert.True(Database.Used_Item_SecondKey);
 		Assert.Same(c.Door_Open, c.Door_Object.renderer.material);
 		Assert.False(Database.Inventory_Active_2 || c.Game_Item[1].activeSelf);
@@ -172,11 +164,11 @@ public class Cave3Tests
 	public void Cave3_the_key_misses_while_Mudy_lives_and_the_left_edge_leads_to_Cave_2()
 	{
 		Rig.NewGame();
-		Give(1, "Game_Item_SecondKey");
+		Rig.Carry(1, "Game_Item_SecondKey");
 		Drop_Stone drop;
 		Cave_3_CameraRay c = Cave3(600, 300, out drop);
 		Rig.Tap(c.Bag_Button);
-		Drag(c.Game_Item[0], c.Door_Object);
+		Rig.Drag(c.Game_Item[0], c.Door_Object);
 		Assert.True(Rig.Sounded(c.gameObject, c.Missing_Sound));
 		Assert.False(Database.Used_Item_SecondKey);
 		Assert.True(Database.Inventory_Active_1);
@@ -252,7 +244,7 @@ public class Cave3Tests
 	public void Cave5_solving_the_tile_puzzle_shows_the_gem_and_the_third_key_opens_the_way_to_Cave_6()
 	{
 		Rig.NewGame();
-		Give(1, "Game_Item_ThirdKey");
+		Rig.Carry(1, "Game_Item_ThirdKey");
 		Puzzle_5 p;
 		GameObject[] slot;
 		Cave_5_CameraRay c = Cave5(out p, out slot);
@@ -260,15 +252,15 @@ public class Cave3Tests
 		Assert.Contains(">6_Cave_5<", File.ReadAllText(Rig.SaveFile));
 		Assert.True(c.Puzzle.activeSelf);
 		Assert.Equal(2, c.Right_Arrow.layer);
-		for (int i = 1; i <= 8; i++) Drag(p.Puzzle_Piece[i], slot[i]);
+		for (int i = 1; i <= 8; i++) Rig.Drag(p.Puzzle_Piece[i], slot[i]);
 		Assert.Same(p.Puzzle_Piece[4].renderer.material, slot[4].renderer.material);
 		Assert.False(p.Puzzle_Piece[4].activeSelf);
 		Vector3 home = p.Puzzle_Piece[9].transform.position;
-		Drag(p.Puzzle_Piece[9], slot[1]);
+		Rig.Drag(p.Puzzle_Piece[9], slot[1]);
 		Assert.Equal(home, p.Puzzle_Piece[9].transform.position);
 		Assert.True(p.Puzzle_Piece[9].activeSelf);
 		Assert.Equal(1, p.Original_Puzzle[1]);
-		Drag(p.Puzzle_Piece[9], slot[9]);
+		Rig.Drag(p.Puzzle_Piece[9], slot[9]);
 		Assert.True(Database.Remove_Trap_Puzzle_5);
 		Assert.True(Rig.Played(c.gameObject, "Camera_Vibration"));
 		Engine.Step();
@@ -283,7 +275,7 @@ public class Cave3Tests
 		Assert.True(Database.Collect_7);
 		Assert.False(c.SoulGem_7.activeSelf);
 		Rig.Tap(c.Bag_Button);
-		Drag(c.Game_Item[0], c.Door_Object);
+		Rig.Drag(c.Game_Item[0], c.Door_Object);
 		Assert.True(Database.Used_Item_ThirdKey);
 		Assert.Same(c.Door_Open, c.Door_Object.renderer.material);
 		Rig.Tap(c.Door_Object);
@@ -302,9 +294,9 @@ public class Cave3Tests
 		Cave_5_CameraRay c = Cave5(out p, out slot);
 		GameObject[] t = p.Puzzle_Piece;
 		Rig.Tap(c.Puzzle_Object);
-		Drag(t[1], slot[2]);
-		Drag(t[2], slot[1]);
-		for (int i = 3; i <= 9; i++) Drag(t[i], slot[i]);
+		Rig.Drag(t[1], slot[2]);
+		Rig.Drag(t[2], slot[1]);
+		for (int i = 3; i <= 9; i++) Rig.Drag(t[i], slot[i]);
 		Assert.False(Database.Remove_Trap_Puzzle_5);
 		Rig.Tap(GameObject.Find("Close"));
 		Rig.Tap(c.Puzzle_Object);
@@ -312,12 +304,12 @@ public class Cave3Tests
 		Assert.True(c.Puzzle.activeSelf);
 		Assert.False(t[1].activeSelf || t[9].activeSelf);
 
-		Drag(slot[2], slot[1]);
+		Rig.Drag(slot[2], slot[1]);
 		Assert.True(t[1].activeSelf);
 		Assert.Equal(new Vector3(50, 40, -4), t[1].transform.position);
 		Assert.Same(p.Original_Material, slot[2].renderer.material);
-		Drag(slot[1], slot[2]);
-		Drag(t[1], slot[1]);
+		Rig.Drag(slot[1], slot[2]);
+		Rig.Drag(t[1], slot[1]);
 		Assert.True(Database.Remove_Trap_Puzzle_5);
 	}
 

@@ -7,8 +7,6 @@ public class ForestTests
 {
 	static Rig.Stage S;
 
-	static void Carry(string item) { Database.Inventory_Item_1 = item; Database.Inventory_Active_1 = true; }
-
 	static GameObject Off(GameObject g) { g.SetActiveRecursively(false); return g; }
 
 	static void Drop(GameObject target)
@@ -40,7 +38,7 @@ public class ForestTests
 	public void Forest_2_shovel_digs_up_the_ball_the_fake_ground_the_gem_and_reentry_restores_them()
 	{
 		Rig.NewGame();
-		Carry("Game_Item_Shovel");
+		Rig.Carry(1, "Game_Item_Shovel");
 		Forest_2_CameraRay f = Forest2();
 		Engine.Step();
 		Drop(f.ColorGround_Object_2);
@@ -75,7 +73,7 @@ public class ForestTests
 	public void Forest_3_gatekeeper_asks_for_money_and_the_apple_sends_him_away()
 	{
 		Rig.NewGame();
-		Carry("Game_Item_Apple");
+		Rig.Carry(1, "Game_Item_Apple");
 		Fucky k;
 		Forest_3_CameraRay f = Forest3(out k);
 		Rig.Hold(S.Right_Arrow, 30);
@@ -96,7 +94,7 @@ public class ForestTests
 	public void Forest_3_once_he_stops_asking_the_apple_misses_and_coming_near_kills_the_hero()
 	{
 		Rig.NewGame();
-		Carry("Game_Item_Apple");
+		Rig.Carry(1, "Game_Item_Apple");
 		Fucky k;
 		Forest_3_CameraRay f = Forest3(out k);
 		Rig.Hold(S.Right_Arrow, 95);
@@ -138,7 +136,7 @@ public class ForestTests
 	public void Forest_4_red_ball_arms_the_light_puzzle_and_solving_it_gives_sword_and_potion()
 	{
 		Rig.NewGame();
-		Carry("Game_Item_RedBall");
+		Rig.Carry(1, "Game_Item_RedBall");
 		Puzzle z;
 		Forest_4_CameraRay f = Forest4(out z);
 		Engine.Step();
@@ -195,7 +193,7 @@ public class ForestTests
 	public void Forest_5_blind_potion_swaps_sally_for_the_blind_monster_which_waits_then_chases()
 	{
 		Rig.NewGame();
-		Carry("Game_Item_BlindPotion");
+		Rig.Carry(1, "Game_Item_BlindPotion");
 		Sally_3 c;
 		Forest_5_CameraRay f = Forest5(out c);
 		Rig.At(c.gameObject, -80, -15);

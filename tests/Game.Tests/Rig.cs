@@ -154,6 +154,16 @@ public static class Rig
 		Release();
 	}
 
+	/// <summary>Presses on one object, drags to another and lets go there.</summary>
+	public static void Drag(GameObject from, GameObject to) { Press(from); DragTo(to); Release(); }
+
+	/// <summary>Puts an item in bag slot n (1..5) as Database.Inventory_Item_n/Inventory_Active_n.</summary>
+	public static void Carry(int n, string item)
+	{
+		typeof(Database).GetField("Inventory_Active_" + n).SetValue(null, true);
+		typeof(Database).GetField("Inventory_Item_" + n).SetValue(null, item);
+	}
+
 	public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
 
 	/// <summary>How many times that scene was loaded.</summary>
