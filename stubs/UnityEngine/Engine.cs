@@ -31,7 +31,6 @@ namespace UnityEngine
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static readonly List<string> AndroidCalls = new List<string>();
 		public static int Vibrations;
-		public static int Frame { get; private set; }
 
 		// Empties the scene and everything the host side keeps; the game's own statics stay.
 		public static void Reset()
@@ -40,7 +39,7 @@ namespace UnityEngine
 			objects.Clear(); scripts.Clear(); destroys.Clear(); touching.Clear();
 			Keys.Clear(); Levels.Clear(); LoadedLevels.Clear(); Logs.Clear(); Errors.Clear();
 			OpenedURLs.Clear(); AndroidCalls.Clear();
-			Vibrations = 0; Frame = 0; Time.time = 0f;
+			Vibrations = 0; Time.time = 0f;
 			pointer = Vector3.zero; held = heldBefore = heldLastFrame = false;
 			pendingLevel = null; Application.loadedLevelName = null;
 			AudioListener.volume = 1f;
@@ -70,7 +69,6 @@ namespace UnityEngine
 
 		public static void Step(float step)
 		{
-			Frame++;
 			Time.time += step;
 			heldBefore = heldLastFrame;
 
@@ -120,7 +118,7 @@ namespace UnityEngine
 
 		static bool Plays(MonoBehaviour s)
 		{
-			return s.IsAlive && s.enabled && s.gameObject.InScene && s.gameObject.activeInHierarchy;
+			return s.IsAlive && s.gameObject.InScene && s.gameObject.activeInHierarchy;
 		}
 
 		static void Call(MonoBehaviour s, string name, params object[] args)
@@ -225,10 +223,11 @@ namespace UnityEngine
 		}
 
 		// Copies the public fields (not [NonSerialized]) below Component, as Unity copies the
-		// serialized ones; references found in map are pointed to their copies.
-		internal static void CopyFields(object source, object target, Dictionary<Object, Object> map)
+		// serialized ones; arrays are copied too, and references found in map are pointed to their
+		// copies.
+		internal static void CopyFields(Component source, Component target, Dictionary<Object, Object> map)
 		{
-			for (Type t = source.GetType(); t != typeof(Component) && t != typeof(Object) && t != null; t = t.BaseType)
+			for (Type t = source.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) f.SetValue(target, Remap(f.GetValue(source), map));
 		}
@@ -237,9 +236,9 @@ namespace UnityEngine
 		{
 			Object o = value as Object;
 			Object copy;
-			if (map != null && o != null && map.TryGetValue(o, out copy)) return copy;
+			if (o != null && map.TryGetValue(o, out copy)) return copy;
 			Array array = value as Array;
-			if (map != null && array != null && typeof(Object).IsAssignableFrom(array.GetType().GetElementType()))
+			if (array != null)
 			{
 				Array result = (Array)array.Clone();
 				for (int i = 0; i < result.Length; i++) result.SetValue(Remap(result.GetValue(i), map), i);

@@ -46,24 +46,14 @@ namespace UnityEngine
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject;
-			if (go) return Engine.Clone(go);
-			Component c = original as Component;
-			if (c) return Engine.Clone(c.gameObject).GetComponents()[Array.IndexOf(c.gameObject.GetComponents(), c)];
-			Object copy = (Object)Activator.CreateInstance(original.GetType());
-			Engine.CopyFields(original, copy, null);
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
+		// The scripts copy game objects (prefabs and scene objects).
+		public static Object Instantiate(Object original) { return Engine.Clone((GameObject)original); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
-			go.transform.position = position;
-			go.transform.localRotation = rotation;
+			GameObject copy = Engine.Clone((GameObject)original);
+			copy.transform.position = position;
+			copy.transform.localRotation = rotation;
 			return copy;
 		}
 	}
@@ -202,7 +192,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -10,7 +10,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 	}
 
-	public enum KeyCode { A, D, LeftArrow, RightArrow, Space }
+	public enum KeyCode { A, D, LeftArrow, RightArrow }
 
 	public static class Input
 	{
