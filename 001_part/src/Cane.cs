@@ -33,7 +33,7 @@ public class Cane : MonoBehaviour
                 // Cave_1_CameraRay picks up these statics to run the game-over timing.
                 Cave_1_CameraRay.GameOver_Time = Time.time;
                 Cave_1_CameraRay.GameOver_Check = true;
-				audio.PlayOneShot(Fuck_Sound);
+				AudioSource.PlayClipAtPoint(Fuck_Sound, transform.position);
             }
         }
     }

@@ -240,9 +240,7 @@ public class Cave_2_1_2_CameraRay : MonoBehaviour {
                         if (!Character.Animation_Right) {
                             Character.Animation_Right = true;
                             Character_Object.animation.Play("Right");
-                            // This room turns the footstep object off when a walk animation
-                            // starts. The other cave room turns it on.
-                            Foot_Sound.active = false;
+                            Foot_Sound.active = true;
                         }
                         if (Character.Not_Input_Arrow)
                             Character.Not_Input_Arrow = false;
@@ -278,7 +276,7 @@ public class Cave_2_1_2_CameraRay : MonoBehaviour {
                         if (!Character.Animation_Left) {
                             Character.Animation_Left = true;
                             Character_Object.animation.Play("Left");
-                            Foot_Sound.active = false;
+                            Foot_Sound.active = true;
                         }
                         if (Character.Not_Input_Arrow)
                             Character.Not_Input_Arrow = false;

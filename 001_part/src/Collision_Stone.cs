@@ -30,7 +30,7 @@ public class Collision_Stone : MonoBehaviour
 			Character_Die.active = true;
 			coll.gameObject.SetActiveRecursively(false);
 			this.gameObject.active = false;
-			audio.PlayOneShot(Fuck_Sound);
+			AudioSource.PlayClipAtPoint(Fuck_Sound, transform.position);
 			Cave_1_CameraRay.GameOver_Time = Time.time;
 			Cave_1_CameraRay.GameOver_Check = true;
 		}
@@ -45,7 +45,7 @@ public class Collision_Stone : MonoBehaviour
 			Mudy_Die.active = true;
 			coll.gameObject.active = false;
 			this.gameObject.active = false;
-			audio.PlayOneShot(Fuck_Sound);
+			AudioSource.PlayClipAtPoint(Fuck_Sound, transform.position);
 		}
 	}
 }

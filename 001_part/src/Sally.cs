@@ -48,7 +48,7 @@ public class Sally : MonoBehaviour
                 animation.Play("Sally_1_Smile");
             }
         }
-        else if (Smile_Check)
+        else if (Smile_Check && !You_Die_Man)
         {
             if (GameObject.Find("Character").transform.position.x < -30)
             {

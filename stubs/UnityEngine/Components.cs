@@ -44,7 +44,17 @@ namespace UnityEngine
 		// Host side: every clip played on this source, in order.
 		[NonSerialized] public List<AudioClip> Played = new List<AudioClip>();
 
-		public void PlayOneShot(AudioClip clip) { Played.Add(clip); }
+		// As in Unity, a source whose object is not active plays nothing.
+		public void PlayOneShot(AudioClip clip) { if (gameObject.active) Played.Add(clip); }
+
+		// A new object at that point plays the clip. Clips hold no sound here, so it stays until
+		// the next level is loaded.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			go.AddComponent<AudioSource>().PlayOneShot(clip);
+		}
 	}
 
 	public static class AudioListener

@@ -160,7 +160,7 @@ public class Cave1Tests
 		Assert.True(die.activeSelf && Cave_1_CameraRay.GameOver_Check);
 		Assert.Equal(new Vector3(-34, 10, 0), die.transform.position);
 		Assert.Equal(1, Engine.Vibrations);
-		Assert.True(Rig.Sounded(c.Cane_1, c.Cane_1.GetComponent<Cane>().Fuck_Sound));
+		Assert.True(Rig.Sounded(GameObject.Find("One shot audio"), c.Cane_1.GetComponent<Cane>().Fuck_Sound));
 		Engine.Run(1.5f);
 		Assert.False(StaticFadeInOut.Static_FadeInOut_Check);
 		Engine.Run(1.5f);

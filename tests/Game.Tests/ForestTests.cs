@@ -240,6 +240,7 @@ public class ForestTests
 		Assert.False(StaticFadeInOut.Static_FadeInOut_Check);
 		Engine.Run(1.4f);
 		Assert.Equal(new[] { "GameOver" }, Engine.LoadedLevels);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
