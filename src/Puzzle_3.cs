@@ -62,7 +62,7 @@ public class Puzzle_3 : MonoBehaviour {
 				// 360 and 0 would never compare equal in Check_Complete.
 				if(Puzzle_Count_1*30 >= 360){					
 					accel_1 %= 360;
-					Puzzle_Count_1 %= 12;					
+					Puzzle_Count_1 %= Puzzle_CountMax;					
 					Check_Complete();
 					Add_Rotation_1 = false;
 				}else{
@@ -82,7 +82,7 @@ public class Puzzle_3 : MonoBehaviour {
 			}else{
 				if(Puzzle_Count_2*30 >= 360){					
 					accel_2 %= 360;
-					Puzzle_Count_2 %= 12;					
+					Puzzle_Count_2 %= Puzzle_CountMax;					
 					Check_Complete();
 					Add_Rotation_2 = false;
 				}else{
@@ -101,7 +101,7 @@ public class Puzzle_3 : MonoBehaviour {
 			}else{
 				if(Puzzle_Count_3*30 >= 360){					
 					accel_3 %= 360;
-					Puzzle_Count_3 %= 12;					
+					Puzzle_Count_3 %= Puzzle_CountMax;					
 					Check_Complete();
 					Add_Rotation_3 = false;
 				}else{

@@ -66,7 +66,7 @@ public class Puzzle_4 : MonoBehaviour {
 				// become 30 degrees and position 1.
 				if(Puzzle_Count_1 * 30 >= 360) {
 					accel_1 %= 360;
-					Puzzle_Count_1 %= 12;
+					Puzzle_Count_1 %= Puzzle_CountMax;
 					// Completion is checked only when a dial finishes turning. A random start with
 					// all three dials equal counts only after one is turned.
 					Check_Complete();
@@ -84,7 +84,7 @@ public class Puzzle_4 : MonoBehaviour {
 			} else {
 				if(Puzzle_Count_2 * 30 >= 360) {
 					accel_2 %= 360;
-					Puzzle_Count_2 %= 12;
+					Puzzle_Count_2 %= Puzzle_CountMax;
 					Check_Complete();
 					Add_Rotation_2 = false;
 				} else {
@@ -100,7 +100,7 @@ public class Puzzle_4 : MonoBehaviour {
 			} else {
 				if(Puzzle_Count_3 * 30 >= 360) {
 					accel_3 %= 360;
-					Puzzle_Count_3 %= 12;
+					Puzzle_Count_3 %= Puzzle_CountMax;
 					Check_Complete();
 					Add_Rotation_3 = false;
 				} else {
