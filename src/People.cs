@@ -24,11 +24,9 @@ public class People : MonoBehaviour {
 
 			if(Temp.x < gameObject.transform.position.x)
 			{
-				Vector3 Temp1 = GameObject.Find ("Character").transform.position;
-
 				// Example: character at x=50 and this object at x=120 gives -70, inside the range,
 				// so the greeting appears.
-				if(Temp1.x - gameObject.transform.position.x > -100)
+				if(Temp.x - gameObject.transform.position.x > -100)
 				{
 					Hi_Texture.active = true;
 				}
