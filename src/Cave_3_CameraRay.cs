@@ -250,7 +250,7 @@ public class Cave_3_CameraRay : MonoBehaviour {
 	/// </summary>
 	public void Village_Camera_Ray()
 	{
-		Ray _InputManager_ = Camera.main.ScreenPointToRay ( Input.mousePosition);
+		Ray ray = Camera.main.ScreenPointToRay ( Input.mousePosition);
 	    RaycastHit hit;
 		GameObject Pong;
 		
@@ -258,7 +258,7 @@ public class Cave_3_CameraRay : MonoBehaviour {
 		// walk him.
 		if( Input.GetMouseButton ( 0 ) && !Drag_Item)
 		{
-			if( Physics.Raycast ( _InputManager_, out hit) )
+			if( Physics.Raycast ( ray, out hit) )
 			{
 				
 				if( hit.collider.tag == "Right_Arrow" && Character_Object.active == true)
@@ -370,7 +370,7 @@ public class Cave_3_CameraRay : MonoBehaviour {
 		// frame.
 		if( Input.GetMouseButtonDown( 0 ) )
 		{
-			if( Physics.Raycast ( _InputManager_, out hit) )
+			if( Physics.Raycast ( ray, out hit) )
 			{
 				Get_Item ( hit.collider.tag );
 				Camera_Drag_Check_Item ( hit.collider.tag );
@@ -395,7 +395,7 @@ public class Cave_3_CameraRay : MonoBehaviour {
 			Item_Drag();
 			// Any missile under the finger while dragging the sword is cut, so sweeping can cut
 			// several.
-			if( Physics.Raycast ( _InputManager_, out hit ) )
+			if( Physics.Raycast ( ray, out hit ) )
 			{
 				if( hit.collider.tag == "6_2_4_Missile" && Drag_Item_Code == "Game_Item_Sword")
 				{
@@ -414,7 +414,7 @@ public class Cave_3_CameraRay : MonoBehaviour {
 		// A drop anywhere but a valid target plays the miss sound and sends every item home.
 		if ( Input.GetMouseButtonUp ( 0 ) && Drag_Item == true)
 		{
-			if( Physics.Raycast ( _InputManager_, out hit ) )
+			if( Physics.Raycast ( ray, out hit ) )
 			{
 				if( hit.collider.tag == "6_4_Door")
 				{
