@@ -123,7 +123,7 @@ namespace UnityEngine
 
 		static void Call(MonoBehaviour s, string name, params object[] args)
 		{
-			MethodInfo m = Method(s.GetType(), name);
+			MethodInfo m = Method(s.GetType(), name, args.Length);
 			if (m == null) return;
 			try { m.Invoke(s, args); }
 			catch (TargetInvocationException e)
@@ -134,14 +134,14 @@ namespace UnityEngine
 			}
 		}
 
-		static MethodInfo Method(Type type, string name)
+		static MethodInfo Method(Type type, string name, int arity)
 		{
-			string key = type.FullName + "." + name;
+			string key = type.FullName + "." + name + "/" + arity;
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == (name == "OnCollisionEnter" ? 1 : 0));
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == arity);
 			return methods[key] = m;
 		}
 
