@@ -98,7 +98,7 @@ static class Program
 	static void Tap(string what)
 	{
 		GameObject g = GameObject.Find(what);
-		Vector3 screen = new Vector3(g.transform.position.x + 400, g.transform.position.y + 240, 0);
+		Vector3 screen = new Vector3(g.transform.position.x + Screen.width / 2f, g.transform.position.y + Screen.height / 2f, 0);
 		Console.WriteLine("Tap: " + what);
 		Engine.SetPointer(screen, true);
 		Engine.Step();

@@ -129,9 +129,9 @@ public static class Rig
 	public static Vector3 ScreenOf(Vector3 world)
 	{
 		Camera cam = UnityEngine.Camera.main;
-		float k = 2f * cam.orthographicSize / 480f;
+		float k = 2f * cam.orthographicSize / Screen.height;
 		Vector3 c = cam.transform.position;
-		return new Vector3((world.x - c.x) / k + 400f, (world.y - c.y) / k + 240f, 0);
+		return new Vector3((world.x - c.x) / k + Screen.width / 2f, (world.y - c.y) / k + Screen.height / 2f, 0);
 	}
 
 	public static void Press(Vector3 world) { Engine.SetPointer(ScreenOf(world), true); Engine.Step(); }
